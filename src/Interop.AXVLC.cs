@@ -8,7 +8,7 @@ namespace AXVLC
     ///    Manages the subscribers of the events raised through the player's connection point.
     /// </summary>
     /// <remarks>
-    ///     Client code must immplement IDisposable and call Dispose():
+    ///     Client code must implement IDisposable and call Dispose():
     ///     Dispose() calls Finalize() to make sure the all important Unadvise() happens in any case.
     /// </remarks>
     internal sealed partial class DVLCEvents_EventProvider :
@@ -50,7 +50,7 @@ namespace AXVLC
             // add_ fails, and the next add_ tries Init again.
             m_ConnectionPointContainer.FindConnectionPoint(
                 ref MyGUID, out aConnectionPoint_);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)aConnectionPoint_;
+            m_ConnectionPoint = aConnectionPoint_;
 
 
             // The list is always created empty here, so no sink from an earlier, released
